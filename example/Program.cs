@@ -14,7 +14,7 @@ DictionaryType dicType = Enum.Parse<DictionaryType>(args[2]);
 
 Print("Mould types, all", CMNModuleLogic.GetTP_MST_GMouldType(user, null));
 Print("Mould types, valid", CMNModuleLogic.GetTP_MST_GMouldType(user, ValueFlag.Valid));
-IDBConnection conn = ClsDbFactory.CreateDBConnection(DataBaseType.Oralce, DataManager.ConnectionString);
+IDBConnection conn = ClsDbFactory.CreateDBConnection(DataBaseType.Oracle, DataManager.ConnectionString);
 conn.Open();
 Print("Mould statuses, all", CMNModuleLogic.GetTP_SYS_GMouldStatus(conn));
 Print("Mould statuses, line-used", CMNModuleLogic.GetTP_SYS_GMouldStatus(conn, true));
@@ -25,7 +25,7 @@ ServiceResultEntity re = CMNModuleLogic.GetAccountDate(user);
 Console.WriteLine($"GetAccountDate(user): Status {re.Status}, Result {re.Result}");
 Console.WriteLine($"GetAccountDate(conn, user): {CMNModuleLogic.GetAccountDate(conn, user)}");
 conn.Close();
-IDBTransaction tran = ClsDbFactory.CreateDBTransaction(DataBaseType.Oralce, DataManager.ConnectionString);
+IDBTransaction tran = ClsDbFactory.CreateDBTransaction(DataBaseType.Oracle, DataManager.ConnectionString);
 Console.WriteLine($"GetAccountDate(tran, user): {CMNModuleLogic.GetAccountDate(tran, user)}");
 tran.Commit();
 

@@ -25,7 +25,7 @@ namespace Brisalin.LANLEVO.PRD.Service.CMNModuleService
             IDBConnection conn = null;
             try
             {
-                conn = ClsDbFactory.CreateDBConnection(DataBaseType.Oralce, DataManager.ConnectionString);
+                conn = ClsDbFactory.CreateDBConnection(DataBaseType.Oracle, DataManager.ConnectionString);
                 conn.Open();
                 // The returned table is fully read before the finally block closes the connection.
                 return GetTP_MST_GMouldType(conn, user, valueFlag);
@@ -105,7 +105,7 @@ namespace Brisalin.LANLEVO.PRD.Service.CMNModuleService
             IDBConnection conn = null;
             try
             {
-                conn = ClsDbFactory.CreateDBConnection(DataBaseType.Oralce, DataManager.ConnectionString);
+                conn = ClsDbFactory.CreateDBConnection(DataBaseType.Oracle, DataManager.ConnectionString);
                 conn.Open();
                 return GetTP_MST_DataDictionary(conn, user, dicType, valueFlag);
             }
@@ -158,7 +158,7 @@ namespace Brisalin.LANLEVO.PRD.Service.CMNModuleService
             IDBConnection conn = null;
             try
             {
-                conn = ClsDbFactory.CreateDBConnection(DataBaseType.Oralce, DataManager.ConnectionString);
+                conn = ClsDbFactory.CreateDBConnection(DataBaseType.Oracle, DataManager.ConnectionString);
                 conn.Open();
                 object result = GetAccountDate(conn, user);
                 ServiceResultEntity re = new ServiceResultEntity();

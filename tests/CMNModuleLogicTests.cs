@@ -51,7 +51,7 @@ public class CMNModuleLogicTests
     {
         Exec("INSERT INTO TP_SYS_GMouldStatus (GMouldStatusName, DisplayNo, LineUsedFlag) VALUES " +
             "(@user || ' in use', 3, '1'), (@user || ' repair', 1, '0'), (@user || ' ready', 2, '1')");
-        IDBConnection conn = ClsDbFactory.CreateDBConnection(DataBaseType.Oralce, ConnectionString);
+        IDBConnection conn = ClsDbFactory.CreateDBConnection(DataBaseType.Oracle, ConnectionString);
         conn.Open();
         Func<DataTable, string> ours = dt => string.Join(", ", Column(dt, "GMouldStatusName").Where(n => n.StartsWith(user.AccountID + " ")));
 
@@ -84,11 +84,11 @@ public class CMNModuleLogicTests
         Assert.Equal(ServiceResultStatus.Success, re.Status);
         Assert.Equal(date, re.Result);
 
-        IDBConnection conn = ClsDbFactory.CreateDBConnection(DataBaseType.Oralce, ConnectionString);
+        IDBConnection conn = ClsDbFactory.CreateDBConnection(DataBaseType.Oracle, ConnectionString);
         conn.Open();
         Assert.Equal(date, CMNModuleLogic.GetAccountDate(conn, user));
         conn.Close();
-        IDBTransaction tran = ClsDbFactory.CreateDBTransaction(DataBaseType.Oralce, ConnectionString);
+        IDBTransaction tran = ClsDbFactory.CreateDBTransaction(DataBaseType.Oracle, ConnectionString);
         Assert.Equal(date, CMNModuleLogic.GetAccountDate(tran, user));
         tran.Commit();
     }

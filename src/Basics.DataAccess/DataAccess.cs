@@ -5,7 +5,7 @@ namespace Brisalin.LANLEVO.PRD.Basics.DataAccess
 {
     public enum DataBaseType
     {
-        Oralce
+        Oracle
     }
 
     public interface IDBConnection
