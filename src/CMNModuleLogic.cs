@@ -68,8 +68,7 @@ namespace Brisalin.LANLEVO.PRD.Service.CMNModuleService
             }
             // Rows come back ordered by type code so lists show in a stable order.
             sqlCmd += " ORDER BY GMT.GmouldTypeCode";
-            DataTable dt = conn.GetSqlResultToDt(sqlCmd, oraParam.ToArray());
-            return dt;
+            return conn.GetSqlResultToDt(sqlCmd, oraParam.ToArray());
         }
 
         #endregion
@@ -91,8 +90,7 @@ namespace Brisalin.LANLEVO.PRD.Service.CMNModuleService
                 sqlCmd += " WHERE GMS.LineUsedFlag = '1'";
             }
             sqlCmd += " ORDER BY GMS.DisplayNo";
-            DataTable dt = conn.GetSqlResultToDt(sqlCmd, null);
-            return dt;
+            return conn.GetSqlResultToDt(sqlCmd, null);
         }
         #endregion
 
@@ -142,8 +140,7 @@ namespace Brisalin.LANLEVO.PRD.Service.CMNModuleService
                 oraParam.Add(new OracleParameter(":ValueFlag", OracleDbType.Char, (int)valueFlag, ParameterDirection.Input));
             }
             sqlCmd += " ORDER BY MDD.DisplayNo";
-            DataTable dt = conn.GetSqlResultToDt(sqlCmd, oraParam.ToArray());
-            return dt;
+            return conn.GetSqlResultToDt(sqlCmd, oraParam.ToArray());
         }
         #endregion
 
@@ -197,8 +194,7 @@ namespace Brisalin.LANLEVO.PRD.Service.CMNModuleService
                 OracleParameter[] paras = new OracleParameter[] {
                     new OracleParameter (":AccountID",OracleDbType.Int32,user.AccountID,ParameterDirection .Input),
                 };
-                object obj = conn.GetSqlResultToObj(strSql, paras);
-                return obj;
+                return conn.GetSqlResultToObj(strSql, paras);
             }
             catch (Exception e)
             {
@@ -217,8 +213,7 @@ namespace Brisalin.LANLEVO.PRD.Service.CMNModuleService
                 OracleParameter[] paras = new OracleParameter[] {
                     new OracleParameter (":AccountID",OracleDbType.Int32,user.AccountID,ParameterDirection .Input),
                 };
-                object obj = tran.GetSqlResultToObj(strSql, paras);
-                return obj;
+                return tran.GetSqlResultToObj(strSql, paras);
             }
             catch (Exception e)
             {
